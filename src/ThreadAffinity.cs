@@ -1,0 +1,6 @@
+/// <summary>
+/// An empty static class with no members.
+/// </summary>
+internal static class ThreadAffinity
+{
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Text;
+
+/// <summary>
+/// Checks once, in the static constructor, whether a named type can be loaded. Any load exception
+/// counts as unavailable.
+/// </summary>
+internal static class TypeProbe
+{
+	private static readonly bool isTypeAvailable;
+
+	static TypeProbe ()
+	{
+		bool isTypeAvailable;
+		try
+		{
+			isTypeAvailable = (Type.GetType (StringLookup.GetString (679698638)) != null);
+		}
+		catch
+		{
+			isTypeAvailable = false;
+		}
+		TypeProbe.isTypeAvailable = isTypeAvailable;
+	}
+
+	public static bool IsTypeAvailable ()
+	{
+		return TypeProbe.isTypeAvailable;
+	}
+}
