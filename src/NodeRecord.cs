@@ -1,11 +1,11 @@
 internal sealed class NodeRecord : TaggedNode
 {
 	private byte flags;
-	private Node head;
+	private TaggedNode head;
 	private string name;
-	private Node[] children;
-	private Node[] attributes;
-	private Node parent;
+	private TaggedNode[] children;
+	private TaggedNode[] attributes;
+	private TaggedNode parent;
 
 	public NodeRecord()
 	{
@@ -35,12 +35,12 @@ internal sealed class NodeRecord : TaggedNode
 		return (GetFlags() & 2) != 0;
 	}
 
-	public Node GetHead()
+	public TaggedNode GetHead()
 	{
 		return head;
 	}
 
-	public void SetHead(Node value)
+	public void SetHead(TaggedNode value)
 	{
 		head = value;
 	}
@@ -55,32 +55,32 @@ internal sealed class NodeRecord : TaggedNode
 		name = value;
 	}
 
-	public Node[] GetChildren()
+	public TaggedNode[] GetChildren()
 	{
 		return children;
 	}
 
-	public void SetChildren(Node[] value)
+	public void SetChildren(TaggedNode[] value)
 	{
 		children = value;
 	}
 
-	public Node[] GetAttributes()
+	public TaggedNode[] GetAttributes()
 	{
 		return attributes;
 	}
 
-	public void SetAttributes(Node[] value)
+	public void SetAttributes(TaggedNode[] value)
 	{
 		attributes = value;
 	}
 
-	public Node GetParent()
+	public TaggedNode GetParent()
 	{
 		return parent;
 	}
 
-	public void SetParent(Node value)
+	public void SetParent(TaggedNode value)
 	{
 		parent = value;
 	}

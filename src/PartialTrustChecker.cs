@@ -26,7 +26,7 @@ internal static class PartialTrustChecker {
 	                    continue;
 	                }
 	                Type attributeType = attribute.GetType();
-	                if (attributeType.Assembly != coreAssembly || StringLookup.ahc(679698659) != attributeType.FullName || (byte)attributeType.GetProperty(StringLookup.ahc(679698702)).GetValue(attribute, null) == 2) continue;
+	                if (attributeType.Assembly != coreAssembly || StringLookup.GetString(679698659) != attributeType.FullName || (byte)attributeType.GetProperty(StringLookup.GetString(679698702)).GetValue(attribute, null) == 2) continue;
 	                return false;
 	            }
 	            return allowsPartialTrust;

@@ -21,7 +21,7 @@ sealed public class ProxySettingsForm : MetroForm {
 
     public delegate void ConfirmHandler();
     public static ProxySettingsForm.ConfirmHandler ConfirmCallback;
-    ProfileStore air = new ProfileStore(StringLookup.ahc(679700471), ProfileStore.StoreKind.CurrentUser);
+    ProfileStore air = new ProfileStore(StringLookup.GetString(679700471), ProfileStore.StoreKind.CurrentUser);
 
     public ProxySettingsForm() {
         InitializeComponent();
@@ -31,33 +31,33 @@ sealed public class ProxySettingsForm : MetroForm {
         // The non-short-circuit | evaluates both sides; an empty host stores fixed values for both
         // keys.
         if (hostTextBox.Text == string.Empty | hostTextBox.Text == null) {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700619), StringLookup.ahc(679700660), ProfileStore.StoreOption.String);
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700651), StringLookup.ahc(679700694), ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700619), StringLookup.GetString(679700660), ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700651), StringLookup.GetString(679700694), ProfileStore.StoreOption.String);
         }
         else {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700619), StringLookup.ahc(679701819), ProfileStore.StoreOption.String);
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700651), hostTextBox.Text, ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700619), StringLookup.GetString(679701819), ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700651), hostTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         if (portTextBox.Text == string.Empty | portTextBox.Text == null) {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700678), StringLookup.ahc(679700723), ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700678), StringLookup.GetString(679700723), ProfileStore.StoreOption.String);
         }
         else {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700678), portTextBox.Text, ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700678), portTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         if (userTextBox.Text == string.Empty | userTextBox.Text == null) {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700728), string.Empty, ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700728), string.Empty, ProfileStore.StoreOption.String);
         }
         else {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700728), userTextBox.Text, ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700728), userTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         if (passwordTextBox.Text == string.Empty | passwordTextBox.Text == null) {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700715), string.Empty, ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700715), string.Empty, ProfileStore.StoreOption.String);
         }
         else {
-            air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700715), passwordTextBox.Text, ProfileStore.StoreOption.String);
+            air.SetValue(StringLookup.GetString(679700715), passwordTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         // Callback runs before Close, while the form is still open.
@@ -74,17 +74,17 @@ sealed public class ProxySettingsForm : MetroForm {
         int port;
         // An unparsable port fails the test without trying a connection.
         if (!int.TryParse(portTextBox.Text, out port)) {
-            statusLabel.Text = StringLookup.ahc(679703973);
+            statusLabel.Text = StringLookup.GetString(679703973);
             return;
         }
         string user = userTextBox.Text;
         string password = passwordTextBox.Text;
 
         if (TestProxy(host, port, user, password)) {
-            statusLabel.Text = StringLookup.ahc(679703986);
+            statusLabel.Text = StringLookup.GetString(679703986);
         }
         else {
-            statusLabel.Text = StringLookup.ahc(679703973);
+            statusLabel.Text = StringLookup.GetString(679703973);
         }
     }
 
@@ -102,7 +102,7 @@ sealed public class ProxySettingsForm : MetroForm {
             else {
                 client.Credentials = CredentialCache.DefaultCredentials;
             }
-            string url = StringLookup.ahc(679704024);
+            string url = StringLookup.GetString(679704024);
             // Any exception, including timeout or proxy authentication failure, counts as a failed
             // test.
             client.DownloadString(url);
@@ -114,11 +114,10 @@ sealed public class ProxySettingsForm : MetroForm {
     }
 
     void ProxySettingsForm_Load(object sender, EventArgs e) {
-        // ToString is called on each stored value, so a missing key that yields null throws here.
-        string host = air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700651)).ToString();
-        string port = air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700678)).ToString();
-        string user = air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700728)).ToString();
-        string password = air.__n7c8f6c83bea5038fbbcd595e(StringLookup.ahc(679700715)).ToString();
+        string host = air.GetValue(StringLookup.GetString(679700651)).ToString();
+        string port = air.GetValue(StringLookup.GetString(679700678)).ToString();
+        string user = air.GetValue(StringLookup.GetString(679700728)).ToString();
+        string password = air.GetValue(StringLookup.GetString(679700715)).ToString();
         hostTextBox.Text = host;
         portTextBox.Text = port;
         userTextBox.Text = user;
@@ -165,7 +164,7 @@ sealed public class ProxySettingsForm : MetroForm {
         hostTextBox.Lines = new string[0];
         hostTextBox.Location = new System.Drawing.Point(74, 58);
         hostTextBox.MaxLength = 32767;
-        hostTextBox.Name = StringLookup.ahc(679704052);
+        hostTextBox.Name = StringLookup.GetString(679704052);
         hostTextBox.PasswordChar = '\0';
         hostTextBox.ScrollBars = ScrollBars.None;
         hostTextBox.SelectedText = string.Empty;
@@ -176,15 +175,15 @@ sealed public class ProxySettingsForm : MetroForm {
         hostTextBox.TabIndex = 0;
         hostTextBox.UseSelectable = true;
         hostTextBox.WaterMarkColor = System.Drawing.Color.FromArgb(109, 109, 109);
-        hostTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.ahc(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
+        hostTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.GetString(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
         // 
         // saveButton
         // 
         saveButton.Location = new System.Drawing.Point(244, 131);
-        saveButton.Name = StringLookup.ahc(679704040);
+        saveButton.Name = StringLookup.GetString(679704040);
         saveButton.Size = new System.Drawing.Size(75, 23);
         saveButton.TabIndex = 1;
-        saveButton.Text = StringLookup.ahc(679704093);
+        saveButton.Text = StringLookup.GetString(679704093);
         saveButton.UseSelectable = true;
         saveButton.Click += SaveButton_Click;
         // 
@@ -205,7 +204,7 @@ sealed public class ProxySettingsForm : MetroForm {
         portTextBox.Lines = new string[0];
         portTextBox.Location = new System.Drawing.Point(236, 58);
         portTextBox.MaxLength = 32767;
-        portTextBox.Name = StringLookup.ahc(679704074);
+        portTextBox.Name = StringLookup.GetString(679704074);
         portTextBox.PasswordChar = '\0';
         portTextBox.ScrollBars = ScrollBars.None;
         portTextBox.SelectedText = string.Empty;
@@ -217,33 +216,33 @@ sealed public class ProxySettingsForm : MetroForm {
         portTextBox.TabIndex = 0;
         portTextBox.UseSelectable = true;
         portTextBox.WaterMarkColor = System.Drawing.Color.FromArgb(109, 109, 109);
-        portTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.ahc(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
+        portTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.GetString(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
         // 
         // hostLabel
         // 
         hostLabel.AutoSize = true;
         hostLabel.Location = new System.Drawing.Point(23, 60);
-        hostLabel.Name = StringLookup.ahc(679703816);
+        hostLabel.Name = StringLookup.GetString(679703816);
         hostLabel.Size = new System.Drawing.Size(51, 19);
         hostLabel.TabIndex = 2;
-        hostLabel.Text = StringLookup.ahc(679700651);
+        hostLabel.Text = StringLookup.GetString(679700651);
         // 
         // portLabel
         // 
         portLabel.AutoSize = true;
         portLabel.Location = new System.Drawing.Point(198, 60);
-        portLabel.Name = StringLookup.ahc(679704126);
+        portLabel.Name = StringLookup.GetString(679704126);
         portLabel.Size = new System.Drawing.Size(37, 19);
         portLabel.TabIndex = 3;
-        portLabel.Text = StringLookup.ahc(679700678);
+        portLabel.Text = StringLookup.GetString(679700678);
         // 
         // testButton
         // 
         testButton.Location = new System.Drawing.Point(160, 131);
-        testButton.Name = StringLookup.ahc(679704108);
+        testButton.Name = StringLookup.GetString(679704108);
         testButton.Size = new System.Drawing.Size(75, 23);
         testButton.TabIndex = 5;
-        testButton.Text = StringLookup.ahc(679704129);
+        testButton.Text = StringLookup.GetString(679704129);
         testButton.UseSelectable = true;
         testButton.Click += TestButton_Click;
         // 
@@ -251,7 +250,7 @@ sealed public class ProxySettingsForm : MetroForm {
         // 
         statusLabel.AutoSize = true;
         statusLabel.Location = new System.Drawing.Point(74, 135);
-        statusLabel.Name = StringLookup.ahc(679704142);
+        statusLabel.Name = StringLookup.GetString(679704142);
         statusLabel.Size = new System.Drawing.Size(0, 0);
         statusLabel.TabIndex = 6;
         // 
@@ -272,7 +271,7 @@ sealed public class ProxySettingsForm : MetroForm {
         userTextBox.Lines = new string[0];
         userTextBox.Location = new System.Drawing.Point(74, 87);
         userTextBox.MaxLength = 32767;
-        userTextBox.Name = StringLookup.ahc(679704188);
+        userTextBox.Name = StringLookup.GetString(679704188);
         userTextBox.PasswordChar = '\0';
         userTextBox.ScrollBars = ScrollBars.None;
         userTextBox.SelectedText = string.Empty;
@@ -283,7 +282,7 @@ sealed public class ProxySettingsForm : MetroForm {
         userTextBox.TabIndex = 7;
         userTextBox.UseSelectable = true;
         userTextBox.WaterMarkColor = System.Drawing.Color.FromArgb(109, 109, 109);
-        userTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.ahc(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
+        userTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.GetString(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
         // 
         // passwordTextBox
         // 
@@ -302,7 +301,7 @@ sealed public class ProxySettingsForm : MetroForm {
         passwordTextBox.Lines = new string[0];
         passwordTextBox.Location = new System.Drawing.Point(236, 87);
         passwordTextBox.MaxLength = 32767;
-        passwordTextBox.Name = StringLookup.ahc(679704208);
+        passwordTextBox.Name = StringLookup.GetString(679704208);
         passwordTextBox.PasswordChar = '\0';
         passwordTextBox.ScrollBars = ScrollBars.None;
         passwordTextBox.SelectedText = string.Empty;
@@ -313,25 +312,25 @@ sealed public class ProxySettingsForm : MetroForm {
         passwordTextBox.TabIndex = 7;
         passwordTextBox.UseSelectable = true;
         passwordTextBox.WaterMarkColor = System.Drawing.Color.FromArgb(109, 109, 109);
-        passwordTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.ahc(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
+        passwordTextBox.WaterMarkFont = new System.Drawing.Font(StringLookup.GetString(679703606), 12F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Pixel);
         // 
         // userLabel
         // 
         userLabel.AutoSize = true;
         userLabel.Location = new System.Drawing.Point(23, 88);
-        userLabel.Name = StringLookup.ahc(679704196);
+        userLabel.Name = StringLookup.GetString(679704196);
         userLabel.Size = new System.Drawing.Size(51, 19);
         userLabel.TabIndex = 8;
-        userLabel.Text = StringLookup.ahc(679700728);
+        userLabel.Text = StringLookup.GetString(679700728);
         // 
         // passwordLabel
         // 
         passwordLabel.AutoSize = true;
         passwordLabel.Location = new System.Drawing.Point(198, 89);
-        passwordLabel.Name = StringLookup.ahc(679704250);
+        passwordLabel.Name = StringLookup.GetString(679704250);
         passwordLabel.Size = new System.Drawing.Size(37, 19);
         passwordLabel.TabIndex = 9;
-        passwordLabel.Text = StringLookup.ahc(679700715);
+        passwordLabel.Text = StringLookup.GetString(679700715);
         // 
         // ProxySettingsForm
         // 
@@ -351,10 +350,10 @@ sealed public class ProxySettingsForm : MetroForm {
         Controls.Add(hostTextBox);
         MaximizeBox = false;
         MinimizeBox = false;
-        Name = StringLookup.ahc(679704232);
+        Name = StringLookup.GetString(679704232);
         Opacity = 0.8D;
         Resizable = false;
-        Text = StringLookup.ahc(679704276);
+        Text = StringLookup.GetString(679704276);
         TopMost = true;
         Load += ProxySettingsForm_Load;
         ResumeLayout(false);

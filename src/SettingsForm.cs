@@ -38,7 +38,7 @@ public sealed class SettingsForm : MetroForm
 
     private MetroTextBox fourthKeyTextBox;
 
-    private ProfileStore store = new ProfileStore(StringLookup.Get(679700471), ProfileStore.StoreKind.User);
+    private ProfileStore store = new ProfileStore(StringLookup.GetString(679700471), ProfileStore.StoreKind.CurrentUser);
 
     public SettingsForm()
     {
@@ -71,21 +71,21 @@ public sealed class SettingsForm : MetroForm
     {
         // Values are saved as the displayed key names, so whatever reads them must parse the Keys
         // names back.
-        store.SetValue(StringLookup.Get(679700752), firstKeyTextBox.Text, ProfileStore.StoreOption.Persist);
-        store.SetValue(StringLookup.Get(679700744), secondKeyTextBox.Text, ProfileStore.StoreOption.Persist);
-        store.SetValue(StringLookup.Get(679700768), thirdKeyTextBox.Text, ProfileStore.StoreOption.Persist);
-        store.SetValue(StringLookup.Get(679700824), fourthKeyTextBox.Text, ProfileStore.StoreOption.Persist);
+        store.SetValue(StringLookup.GetString(679700752), firstKeyTextBox.Text, ProfileStore.StoreOption.String);
+        store.SetValue(StringLookup.GetString(679700744), secondKeyTextBox.Text, ProfileStore.StoreOption.String);
+        store.SetValue(StringLookup.GetString(679700768), thirdKeyTextBox.Text, ProfileStore.StoreOption.String);
+        store.SetValue(StringLookup.GetString(679700824), fourthKeyTextBox.Text, ProfileStore.StoreOption.String);
         Close();
     }
 
     private void SettingsForm_Load(object sender, EventArgs e)
     {
         // The same lookup keys are used in SaveButton_Click, so each box reads back the value it
-        // saved. GetValue's result is dereferenced directly, so a missing entry will fail here.
-        firstKeyTextBox.Text = store.GetValue(StringLookup.Get(679700752)).ToString();
-        secondKeyTextBox.Text = store.GetValue(StringLookup.Get(679700744)).ToString();
-        thirdKeyTextBox.Text = store.GetValue(StringLookup.Get(679700768)).ToString();
-        fourthKeyTextBox.Text = store.GetValue(StringLookup.Get(679700824)).ToString();
+        // saved.
+        firstKeyTextBox.Text = store.GetValue(StringLookup.GetString(679700752)).ToString();
+        secondKeyTextBox.Text = store.GetValue(StringLookup.GetString(679700744)).ToString();
+        thirdKeyTextBox.Text = store.GetValue(StringLookup.GetString(679700768)).ToString();
+        fourthKeyTextBox.Text = store.GetValue(StringLookup.GetString(679700824)).ToString();
     }
 
     private void SettingsForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -122,22 +122,22 @@ public sealed class SettingsForm : MetroForm
         SuspendLayout();
         firstKeyLabel.AutoSize = true;
         firstKeyLabel.Location = new Point(35, 97);
-        firstKeyLabel.Name = StringLookup.Get(679704261);
+        firstKeyLabel.Name = StringLookup.GetString(679704261);
         firstKeyLabel.Size = new Size(65, 19);
         firstKeyLabel.TabIndex = 0;
-        firstKeyLabel.Text = StringLookup.Get(679700752);
+        firstKeyLabel.Text = StringLookup.GetString(679700752);
         secondKeyLabel.AutoSize = true;
         secondKeyLabel.Location = new Point(35, 127);
-        secondKeyLabel.Name = StringLookup.Get(679704311);
+        secondKeyLabel.Name = StringLookup.GetString(679704311);
         secondKeyLabel.Size = new Size(65, 19);
         secondKeyLabel.TabIndex = 1;
-        secondKeyLabel.Text = StringLookup.Get(679700744);
+        secondKeyLabel.Text = StringLookup.GetString(679700744);
         thirdKeyLabel.AutoSize = true;
         thirdKeyLabel.Location = new Point(35, 157);
-        thirdKeyLabel.Name = StringLookup.Get(679704289);
+        thirdKeyLabel.Name = StringLookup.GetString(679704289);
         thirdKeyLabel.Size = new Size(65, 19);
         thirdKeyLabel.TabIndex = 2;
-        thirdKeyLabel.Text = StringLookup.Get(679700768);
+        thirdKeyLabel.Text = StringLookup.GetString(679700768);
         firstKeyTextBox.CustomButton.Image = null;
         firstKeyTextBox.CustomButton.Location = new Point(29, 1);
         firstKeyTextBox.CustomButton.Name = string.Empty;
@@ -150,7 +150,7 @@ public sealed class SettingsForm : MetroForm
         firstKeyTextBox.Lines = new string[0];
         firstKeyTextBox.Location = new Point(158, 93);
         firstKeyTextBox.MaxLength = 32767;
-        firstKeyTextBox.Name = StringLookup.Get(679704339);
+        firstKeyTextBox.Name = StringLookup.GetString(679704339);
         firstKeyTextBox.PasswordChar = '\0';
         firstKeyTextBox.ScrollBars = System.Windows.Forms.ScrollBars.None;
         firstKeyTextBox.SelectedText = string.Empty;
@@ -161,7 +161,7 @@ public sealed class SettingsForm : MetroForm
         firstKeyTextBox.TabIndex = 3;
         firstKeyTextBox.UseSelectable = true;
         firstKeyTextBox.WaterMarkColor = Color.FromArgb(109, 109, 109);
-        firstKeyTextBox.WaterMarkFont = new Font(StringLookup.Get(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
+        firstKeyTextBox.WaterMarkFont = new Font(StringLookup.GetString(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
         firstKeyTextBox.KeyUp += FirstKeyTextBox_KeyUp;
         secondKeyTextBox.CustomButton.Image = null;
         secondKeyTextBox.CustomButton.Location = new Point(29, 1);
@@ -175,7 +175,7 @@ public sealed class SettingsForm : MetroForm
         secondKeyTextBox.Lines = new string[0];
         secondKeyTextBox.Location = new Point(158, 122);
         secondKeyTextBox.MaxLength = 32767;
-        secondKeyTextBox.Name = StringLookup.Get(679704323);
+        secondKeyTextBox.Name = StringLookup.GetString(679704323);
         secondKeyTextBox.PasswordChar = '\0';
         secondKeyTextBox.ScrollBars = System.Windows.Forms.ScrollBars.None;
         secondKeyTextBox.SelectedText = string.Empty;
@@ -186,7 +186,7 @@ public sealed class SettingsForm : MetroForm
         secondKeyTextBox.TabIndex = 3;
         secondKeyTextBox.UseSelectable = true;
         secondKeyTextBox.WaterMarkColor = Color.FromArgb(109, 109, 109);
-        secondKeyTextBox.WaterMarkFont = new Font(StringLookup.Get(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
+        secondKeyTextBox.WaterMarkFont = new Font(StringLookup.GetString(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
         secondKeyTextBox.KeyUp += SecondKeyTextBox_KeyUp;
         thirdKeyTextBox.CustomButton.Image = null;
         thirdKeyTextBox.CustomButton.Location = new Point(29, 1);
@@ -200,7 +200,7 @@ public sealed class SettingsForm : MetroForm
         thirdKeyTextBox.Lines = new string[0];
         thirdKeyTextBox.Location = new Point(158, 151);
         thirdKeyTextBox.MaxLength = 32767;
-        thirdKeyTextBox.Name = StringLookup.Get(679704371);
+        thirdKeyTextBox.Name = StringLookup.GetString(679704371);
         thirdKeyTextBox.PasswordChar = '\0';
         thirdKeyTextBox.ScrollBars = System.Windows.Forms.ScrollBars.None;
         thirdKeyTextBox.SelectedText = string.Empty;
@@ -211,27 +211,27 @@ public sealed class SettingsForm : MetroForm
         thirdKeyTextBox.TabIndex = 3;
         thirdKeyTextBox.UseSelectable = true;
         thirdKeyTextBox.WaterMarkColor = Color.FromArgb(109, 109, 109);
-        thirdKeyTextBox.WaterMarkFont = new Font(StringLookup.Get(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
+        thirdKeyTextBox.WaterMarkFont = new Font(StringLookup.GetString(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
         thirdKeyTextBox.KeyUp += ThirdKeyTextBox_KeyUp;
         saveButton.Location = new Point(158, 223);
-        saveButton.Name = StringLookup.Get(679704355);
+        saveButton.Name = StringLookup.GetString(679704355);
         saveButton.Size = new Size(51, 23);
         saveButton.TabIndex = 4;
-        saveButton.Text = StringLookup.Get(679704093);
+        saveButton.Text = StringLookup.GetString(679704093);
         saveButton.UseSelectable = true;
         saveButton.Click += SaveButton_Click;
         headerLabel.AutoSize = true;
         headerLabel.Location = new Point(24, 60);
-        headerLabel.Name = StringLookup.Get(679703816);
+        headerLabel.Name = StringLookup.GetString(679703816);
         headerLabel.Size = new Size(93, 19);
         headerLabel.TabIndex = 5;
-        headerLabel.Text = StringLookup.Get(679704365);
+        headerLabel.Text = StringLookup.GetString(679704365);
         fourthKeyLabel.AutoSize = true;
         fourthKeyLabel.Location = new Point(35, 186);
-        fourthKeyLabel.Name = StringLookup.Get(679704126);
+        fourthKeyLabel.Name = StringLookup.GetString(679704126);
         fourthKeyLabel.Size = new Size(93, 19);
         fourthKeyLabel.TabIndex = 6;
-        fourthKeyLabel.Text = StringLookup.Get(679704386);
+        fourthKeyLabel.Text = StringLookup.GetString(679704386);
         fourthKeyTextBox.CustomButton.Image = null;
         fourthKeyTextBox.CustomButton.Location = new Point(29, 1);
         fourthKeyTextBox.CustomButton.Name = string.Empty;
@@ -244,7 +244,7 @@ public sealed class SettingsForm : MetroForm
         fourthKeyTextBox.Lines = new string[0];
         fourthKeyTextBox.Location = new Point(158, 180);
         fourthKeyTextBox.MaxLength = 32767;
-        fourthKeyTextBox.Name = StringLookup.Get(679704437);
+        fourthKeyTextBox.Name = StringLookup.GetString(679704437);
         fourthKeyTextBox.PasswordChar = '\0';
         fourthKeyTextBox.ScrollBars = System.Windows.Forms.ScrollBars.None;
         fourthKeyTextBox.SelectedText = string.Empty;
@@ -255,7 +255,7 @@ public sealed class SettingsForm : MetroForm
         fourthKeyTextBox.TabIndex = 7;
         fourthKeyTextBox.UseSelectable = true;
         fourthKeyTextBox.WaterMarkColor = Color.FromArgb(109, 109, 109);
-        fourthKeyTextBox.WaterMarkFont = new Font(StringLookup.Get(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
+        fourthKeyTextBox.WaterMarkFont = new Font(StringLookup.GetString(679703606), 12f, FontStyle.Italic, GraphicsUnit.Pixel);
         fourthKeyTextBox.KeyUp += FourthKeyTextBox_KeyUp;
         base.AutoScaleDimensions = new SizeF(6f, 12f);
         base.AutoScaleMode = AutoScaleMode.Font;
@@ -271,10 +271,10 @@ public sealed class SettingsForm : MetroForm
         base.Controls.Add(secondKeyLabel);
         base.Controls.Add(firstKeyLabel);
         base.MaximizeBox = false;
-        base.Name = StringLookup.Get(679704421);
+        base.Name = StringLookup.GetString(679704421);
         base.Opacity = 0.85;
         base.Resizable = false;
-        Text = StringLookup.Get(679701900);
+        Text = StringLookup.GetString(679701900);
         base.TopMost = true;
         FormClosing += SettingsForm_FormClosing;
         Load += SettingsForm_Load;

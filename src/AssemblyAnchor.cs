@@ -1,0 +1,6 @@
+/// <summary>
+/// Names this assembly, through typeof(AssemblyAnchor).Assembly.
+/// </summary>
+internal class AssemblyAnchor
+{
+}
