@@ -236,6 +236,9 @@ Screen.AllScreens[0].Bounds.Height);
 
 		Size = Data.Size;
 		MoveWindow(Handle, 0, 0, Data.Width, Data.Height, true);
+		// Manual keeps this location when the window is created again, as the ShowInTaskbar change
+		// below does.
+		StartPosition = FormStartPosition.Manual;
 		Location = new Point(0, 0);
 		Name = "SpecKit™";
 		Opacity = 1;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class SettingsFormTests
 {
 	static readonly string[] Boxes = { "firstKeyTextBox", "secondKeyTextBox", "thirdKeyTextBox", "fourthKeyTextBox" };
