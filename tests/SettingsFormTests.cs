@@ -1,44 +1,55 @@
-using System.Reflection;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 public class SettingsFormTests
 {
 	static readonly string[] Boxes = { "firstKeyTextBox", "secondKeyTextBox", "thirdKeyTextBox", "fourthKeyTextBox" };
 
-	internal static T Field<T>(object owner, string name)
+	static string[] Texts(SettingsForm form)
 	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-	}
-
-	internal static void Raise(Control control, string method, object args)
-	{
-		typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new[] { args });
-	}
-
-	internal static void FreshRegistry()
-	{
-		Registry.CurrentUser.DeleteSubKeyTree(StringLookup.GetString(679700471), false);
+		string[] texts = new string[4];
+		for (int i = 0; i < 4; i++) {
+			texts[i] = Ui.Field<TextBox>(form, Boxes[i]).Text;
+		}
+		return texts;
 	}
 
 	[Fact]
-	public void KeyNamesAreSavedAndLoadedBack()
+	public void KeyNamesAreShownSavedAndLoadedBack()
 	{
-		FreshRegistry();
+		Ui.FreshRegistry();
 		Keys[] keys = { Keys.F5, Keys.A, Keys.Escape, Keys.F12 };
-		using (SettingsForm form = new SettingsForm()) {
+		string[] names = { "F5", "A", "Escape", "F12" };
+		int closes = 0;
+		SettingsForm.CloseCallback = () => closes++;
+		try {
+			SettingsForm form = new SettingsForm();
 			form.Show();
 			for (int i = 0; i < 4; i++) {
-				Raise(Field<TextBox>(form, Boxes[i]), "OnKeyUp", new KeyEventArgs(keys[i]));
+				Ui.Call(Ui.Field<TextBox>(form, Boxes[i]), typeof(Control), "OnKeyUp", new KeyEventArgs(keys[i]));
 			}
-			Field<Button>(form, "saveButton").PerformClick();
+			Assert.Equal(names, Texts(form));
+			Ui.Field<Button>(form, "saveButton").PerformClick();
+			Assert.True(form.IsDisposed);
+			Assert.Equal(1, closes);
+			Assert.Equal("Escape", Ui.Stored(679700768));
+		}
+		finally {
+			SettingsForm.CloseCallback = null;
 		}
 		using (SettingsForm form = new SettingsForm()) {
 			form.Show();
-			for (int i = 0; i < 4; i++) {
-				Assert.Equal(keys[i].ToString(), Field<TextBox>(form, Boxes[i]).Text);
-			}
+			Assert.Equal(names, Texts(form));
+		}
+	}
+
+	[Fact]
+	public void FreshRegistryGivesEmptyBoxes()
+	{
+		Ui.FreshRegistry();
+		using (SettingsForm form = new SettingsForm()) {
+			form.Show();
+			Assert.Equal(new[] { "", "", "", "" }, Texts(form));
 		}
 	}
 }
