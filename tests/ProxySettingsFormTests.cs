@@ -19,15 +19,6 @@ public class ProxySettingsFormTests
 		}
 	}
 
-	static string[] Texts(ProxySettingsForm form)
-	{
-		string[] texts = new string[4];
-		for (int i = 0; i < 4; i++) {
-			texts[i] = Ui.Field<TextBox>(form, Boxes[i]).Text;
-		}
-		return texts;
-	}
-
 	[Fact]
 	public void SaveStoresTheValuesAndConfirmsBeforeClosing()
 	{
@@ -47,7 +38,7 @@ public class ProxySettingsFormTests
 		Assert.True(form.IsDisposed);
 		Assert.Equal(StringLookup.GetString(679701819), Ui.Stored(679700619));
 		using (form = Open()) {
-			Assert.Equal(values, Texts(form));
+			Assert.Equal(values, Ui.Texts(form, Boxes));
 		}
 	}
 
@@ -60,7 +51,7 @@ public class ProxySettingsFormTests
 		Ui.Field<Button>(form, "saveButton").PerformClick();
 		Assert.Equal(StringLookup.GetString(679700660), Ui.Stored(679700619));
 		using (form = Open()) {
-			Assert.Equal(new[] { StringLookup.GetString(679700694), StringLookup.GetString(679700723), "", "" }, Texts(form));
+			Assert.Equal(new[] { StringLookup.GetString(679700694), StringLookup.GetString(679700723), "", "" }, Ui.Texts(form, Boxes));
 		}
 	}
 

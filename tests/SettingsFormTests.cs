@@ -5,15 +5,6 @@ public class SettingsFormTests
 {
 	static readonly string[] Boxes = { "firstKeyTextBox", "secondKeyTextBox", "thirdKeyTextBox", "fourthKeyTextBox" };
 
-	static string[] Texts(SettingsForm form)
-	{
-		string[] texts = new string[4];
-		for (int i = 0; i < 4; i++) {
-			texts[i] = Ui.Field<TextBox>(form, Boxes[i]).Text;
-		}
-		return texts;
-	}
-
 	[Fact]
 	public void KeyNamesAreShownSavedAndLoadedBack()
 	{
@@ -28,7 +19,7 @@ public class SettingsFormTests
 			for (int i = 0; i < 4; i++) {
 				Ui.Call(Ui.Field<TextBox>(form, Boxes[i]), typeof(Control), "OnKeyUp", new KeyEventArgs(keys[i]));
 			}
-			Assert.Equal(names, Texts(form));
+			Assert.Equal(names, Ui.Texts(form, Boxes));
 			Ui.Field<Button>(form, "saveButton").PerformClick();
 			Assert.True(form.IsDisposed);
 			Assert.Equal(1, closes);
@@ -39,7 +30,7 @@ public class SettingsFormTests
 		}
 		using (SettingsForm form = new SettingsForm()) {
 			form.Show();
-			Assert.Equal(names, Texts(form));
+			Assert.Equal(names, Ui.Texts(form, Boxes));
 		}
 	}
 
@@ -49,7 +40,7 @@ public class SettingsFormTests
 		Ui.FreshRegistry();
 		using (SettingsForm form = new SettingsForm()) {
 			form.Show();
-			Assert.Equal(new[] { "", "", "", "" }, Texts(form));
+			Assert.Equal(new[] { "", "", "", "" }, Ui.Texts(form, Boxes));
 		}
 	}
 }

@@ -15,6 +15,14 @@ internal static class Ui
 	}
 
 	/// <summary>
+	/// The texts of the named boxes of a form.
+	/// </summary>
+	internal static string[] Texts(object form, string[] boxes)
+	{
+		return System.Array.ConvertAll(boxes, box => Field<TextBox>(form, box).Text);
+	}
+
+	/// <summary>
 	/// Calls a protected or private method, such as Control.OnKeyUp or a form's WndProc.
 	/// </summary>
 	internal static object Call(object owner, System.Type type, string name, params object[] args)
