@@ -435,7 +435,7 @@ internal sealed class BinaryDataReader : IDisposable {
 		// The bytes are combined in the order 2, 3, 0, 1 from low to high, not plain
 		// little-endian. For example, bytes 01 02 03 04 give 0x02010403. The MemoryStreamBuffer
 		// path uses its own ReadInt32.
-		return (int)this.scratch1[2] | (int)this.scratch1[3] << 24 | (int)this.scratch1[0] << 16 | (int)this.scratch1[1] << 8;
+		return (int)this.scratch1[2] | (int)this.scratch1[3] << 8 | (int)this.scratch1[0] << 16 | (int)this.scratch1[1] << 24;
 	}
 
 	public uint ReadUInt32()

@@ -476,6 +476,6 @@ sealed internal class MemoryStreamBuffer : StreamBase, System.IDisposable {
 		}
 
 		// Byte order in the buffer is: bits 16-23, 24-31, 0-7, 8-15 for offsets 0 to 3.
-		return (int)(this.buffer[end - 2] | this.buffer[end - 4] << 16 | this.buffer[end - 3] << 8 | this.buffer[end - 1] << 24);
+		return (int)(this.buffer[end - 2] | this.buffer[end - 4] << 16 | this.buffer[end - 3] << 24 | this.buffer[end - 1] << 8);
 	}
 }
