@@ -90,23 +90,24 @@ sealed public class ProxySettingsForm : MetroForm {
 
     bool TestProxy(string host, int port, string user, string password) {
         try {
-            WebClient client = new WebClient();
-            IWebProxy proxy = new WebProxy(host, port);
-            client.Proxy = proxy;
-            // Custom credentials are used only when both user and password are non-empty;
-            // otherwise the logged-on user's default credentials go to the proxy.
-            if (user != string.Empty && password != string.Empty) {
-                ICredentials credentials = new NetworkCredential(user, password);
-                client.Credentials = credentials;
+            using (WebClient client = new WebClient()) {
+                IWebProxy proxy = new WebProxy(host, port);
+                client.Proxy = proxy;
+                // Custom credentials are used only when both user and password are non-empty;
+                // otherwise the logged-on user's default credentials go to the proxy.
+                if (user != string.Empty && password != string.Empty) {
+                    ICredentials credentials = new NetworkCredential(user, password);
+                    client.Credentials = credentials;
+                }
+                else {
+                    client.Credentials = CredentialCache.DefaultCredentials;
+                }
+                string url = StringLookup.GetString(679704024);
+                // Any exception, including timeout or proxy authentication failure, counts as a failed
+                // test.
+                client.DownloadString(url);
+                return true;
             }
-            else {
-                client.Credentials = CredentialCache.DefaultCredentials;
-            }
-            string url = StringLookup.GetString(679704024);
-            // Any exception, including timeout or proxy authentication failure, counts as a failed
-            // test.
-            client.DownloadString(url);
-            return true;
         }
         catch {
             return false;

@@ -138,6 +138,9 @@ InterpolationMode.HighQualityBicubic;
 			DriverName.DrawString(Record, word, Byte, isTarget, file);
 			DriverName.Dispose();
 			Input.Dispose();
+			word.Dispose();
+			Browsable.Dispose();
+			file.Dispose();
 			Graphics Buttons = this.CreateGraphics();
 			Buttons.DrawImage(ResizableTextBox, new Point(0, 0));
 			Buttons.Dispose();
@@ -178,13 +181,21 @@ InterpolationMode.HighQualityBicubic;
 
 	private void ScreenshotForm__Load(object sender, EventArgs e) {
 		KeyPreview = true;
-		// 0x02000000 is WS_EX_COMPOSITED. It and the paint styles reduce flicker while redrawing.
-		base.CreateParams.ExStyle |= 0x02000000;
+		// WS_EX_COMPOSITED comes from CreateParams. It and the paint styles reduce flicker while redrawing.
 		this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
 		UpdateStyles();
 		 // The copy is taken from BackgroundImage so MouseMove and MouseUp can draw from an
 		 // independent bitmap.
 		 screenshot = new Bitmap(this.BackgroundImage);
+	}
+
+	protected override CreateParams CreateParams {
+		get {
+			CreateParams cp = base.CreateParams;
+			// 0x02000000 is WS_EX_COMPOSITED.
+			cp.ExStyle |= 0x02000000;
+			return cp;
+		}
 	}
 
 	private void WindBind_WndProc(Message m) {
@@ -226,6 +237,7 @@ Screen.AllScreens[0].Bounds.Height);
 		g.CopyFromScreen(new Point(0, 0), new Point(0, 0), new
  Size(Screen.AllScreens[0].Bounds.Width,
  Screen.AllScreens[0].Bounds.Height));
+		g.Dispose();
 		BackgroundImage = Data;
 	
 
