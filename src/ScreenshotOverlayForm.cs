@@ -181,7 +181,8 @@ InterpolationMode.HighQualityBicubic;
 
 	private void ScreenshotForm__Load(object sender, EventArgs e) {
 		KeyPreview = true;
-		// WS_EX_COMPOSITED comes from CreateParams. It and the paint styles reduce flicker while redrawing.
+		// WS_EX_COMPOSITED comes from CreateParams. It and the paint styles reduce flicker while
+		// redrawing.
 		this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
 		UpdateStyles();
 		 // The copy is taken from BackgroundImage so MouseMove and MouseUp can draw from an
