@@ -54,7 +54,7 @@ public sealed class ScreenshotOverlayForm : Form {
 
 		SetForegroundWindow(FindWindowHandle(null, "SpecKit™"));
 
-		// Id 2018 must match the checks in WindBind_WndProc and in FormClosing. Escape closes the
+		// Id 2018 must match the checks in OnHotKey and in FormClosing. Escape closes the
 		// overlay while the hotkey is registered.
 		RegisterHotKey(Handle, 2018, 0, Keys.Escape);
 	}
@@ -64,33 +64,33 @@ public sealed class ScreenshotOverlayForm : Form {
 	/// and the result covers the target size. For example, a 40x20 image with a 100x100 target
 	/// scales by 5 and becomes 200x100.
 	/// </summary>
-	private static Image ImageClones(Image Button, Size Switchenleft) {
+	private static Image ScaleToCover(Image image, Size targetSize) {
 		//判断原图宽度和高度
-		int originalWidth = Button.Width;
-		int originalHeight = Button.Height;
+		int originalWidth = image.Width;
+		int originalHeight = image.Height;
 		float zoomPercent = 0f;
 		float percentWidth = 0f;
 		float percentHeight = 0f;
 		//按比例缩小或放大图片
 		//将宽度的缩放百分比和高度的缩放百分比进行比较
 		//原因：按百分比较大的值进行缩放可保证图片不变形
-		percentWidth = ((float)Switchenleft.Width / (float)originalWidth);
-		percentHeight = ((float)Switchenleft.Height / (float)originalHeight);
+		percentWidth = (float)targetSize.Width / originalWidth;
+		percentHeight = (float)targetSize.Height / originalHeight;
 		if (percentWidth < percentHeight) {
 			zoomPercent = percentHeight;
 		} else {
 			zoomPercent = percentWidth;
 		}//缩放后的宽度和高度
-		int switchWidth = (int)(originalWidth * zoomPercent);
-		int switchHeight = (int)(originalHeight * zoomPercent);
+		int scaledWidth = (int)(originalWidth * zoomPercent);
+		int scaledHeight = (int)(originalHeight * zoomPercent);
 		//根据缩放大小，利用高质量的模式重画图片，消除锯齿
-		Bitmap SwitchBitmap = new Bitmap(switchWidth, switchHeight);
-		Graphics imageBuffer = Graphics.FromImage(SwitchBitmap);
+		Bitmap scaledBitmap = new Bitmap(scaledWidth, scaledHeight);
+		Graphics imageBuffer = Graphics.FromImage(scaledBitmap);
 		imageBuffer.InterpolationMode =
 InterpolationMode.HighQualityBicubic;
-		imageBuffer.DrawImage(Button, 0, 0, switchWidth, switchHeight);
+		imageBuffer.DrawImage(image, 0, 0, scaledWidth, scaledHeight);
 		imageBuffer.Dispose();
-		return SwitchBitmap;
+		return scaledBitmap;
 	}
 
 	private void ScreenshotForm_MouseDown(object sender, MouseEventArgs e) {
@@ -102,49 +102,47 @@ InterpolationMode.HighQualityBicubic;
 
 	void ScreenshotForm_MouseMove(object sender, MouseEventArgs e) {
 		if (isSelecting) {
-			Graphics DriverName;
 			// Each move redraws onto a fresh copy of the frozen screenshot, so the previous
 			// rectangle and label do not remain.
-			Bitmap ResizableTextBox = (Bitmap)screenshot.Clone();
-			DriverName = Graphics.FromImage(ResizableTextBox);
-			Pen Input = new Pen(Color.FromArgb(0, 122, 204), 2);
-			int proofCopyAndPaste = Math.Abs(e.X - selectionStart.X);
-			int Begin = Math.Abs(e.Y - selectionStart.Y);
-			Point porpotionComputer = new Point(selectionStart.X, selectionStart.Y);
+			Bitmap frame = (Bitmap)screenshot.Clone();
+			Graphics graphics = Graphics.FromImage(frame);
+			Pen pen = new Pen(Color.FromArgb(0, 122, 204), 2);
+			int width = Math.Abs(e.X - selectionStart.X);
+			int height = Math.Abs(e.Y - selectionStart.Y);
+			Point topLeft = selectionStart;
 
 			// The top-left corner is normalised so that dragging up or left still gives a positive
 			// width and height.
 			if (e.X < selectionStart.X) {
-				porpotionComputer.X = e.X;
+				topLeft.X = e.X;
 			}
 			if (e.Y < selectionStart.Y) {
-				porpotionComputer.Y = e.Y;
+				topLeft.Y = e.Y;
 			}
-			selectionRect = new Rectangle(porpotionComputer, new Size(proofCopyAndPaste, Begin));
-			DriverName.DrawRectangle(Input, selectionRect);
-			StringFormat file = new StringFormat();
-			file.Alignment = StringAlignment.Center;
-			file.LineAlignment = StringAlignment.Center;
-			String Record = "X:" + selectionStart.X.ToString() + "  Y:" + selectionStart.Y.ToString() 
-							+ "  W:" + proofCopyAndPaste + "  H:" + Begin;
-			Font word = new Font("微软雅黑", this.Font.Size, FontStyle.Bold);
-			SizeF Length = DriverName.MeasureString(Record, word);
+			selectionRect = new Rectangle(topLeft, new Size(width, height));
+			graphics.DrawRectangle(pen, selectionRect);
+			StringFormat format = new StringFormat();
+			format.Alignment = StringAlignment.Center;
+			format.LineAlignment = StringAlignment.Center;
+			String label = "X:" + selectionStart.X.ToString() + "  Y:" + selectionStart.Y.ToString() 
+							+ "  W:" + width + "  H:" + height;
+			Font font = new Font("微软雅黑", this.Font.Size, FontStyle.Bold);
+			SizeF labelSize = graphics.MeasureString(label, font);
 			// The label sits 20 px above the selection and is 16 px tall.
-			Rectangle isTarget = new Rectangle(porpotionComputer.X - 1,
-			porpotionComputer.Y - 20, Convert.ToInt32(Length.Width) + 1, 16);
-			Brush Browsable = new SolidBrush(Color.FromArgb(150, 0, 0, 0));
-			DriverName.FillRectangle(Browsable, isTarget);
-			Brush Byte = Brushes.White;
-			DriverName.DrawString(Record, word, Byte, isTarget, file);
-			DriverName.Dispose();
-			Input.Dispose();
-			word.Dispose();
-			Browsable.Dispose();
-			file.Dispose();
-			Graphics Buttons = this.CreateGraphics();
-			Buttons.DrawImage(ResizableTextBox, new Point(0, 0));
-			Buttons.Dispose();
-			ResizableTextBox.Dispose();
+			Rectangle labelRect = new Rectangle(topLeft.X - 1,
+			topLeft.Y - 20, Convert.ToInt32(labelSize.Width) + 1, 16);
+			Brush labelBrush = new SolidBrush(Color.FromArgb(150, 0, 0, 0));
+			graphics.FillRectangle(labelBrush, labelRect);
+			graphics.DrawString(label, font, Brushes.White, labelRect, format);
+			graphics.Dispose();
+			pen.Dispose();
+			font.Dispose();
+			labelBrush.Dispose();
+			format.Dispose();
+			Graphics formGraphics = this.CreateGraphics();
+			formGraphics.DrawImage(frame, new Point(0, 0));
+			formGraphics.Dispose();
+			frame.Dispose();
 		}
 	}
 
@@ -156,22 +154,21 @@ InterpolationMode.HighQualityBicubic;
 		// Selections of 3 px or less in either dimension copy nothing, and the overlay simply
 		// closes.
 		if (e.Button == MouseButtons.Left && copyPending &&
-		Convert.ToInt32(selectionRect.Width) > 3 && Convert.ToInt32(selectionRect.Height) > 3) {
-			Image isSet;
-			Bitmap ResizableTextBox = new Bitmap(selectionRect.Width, selectionRect.Height);
-			isSet = ResizableTextBox;
-			Graphics Buttons = Graphics.FromImage(ResizableTextBox);
-			Buttons.DrawImage(screenshot, new Rectangle(0, 0, selectionRect.Width,
+		selectionRect.Width > 3 && selectionRect.Height > 3) {
+			Bitmap region = new Bitmap(selectionRect.Width, selectionRect.Height);
+			Image copied = region;
+			Graphics graphics = Graphics.FromImage(region);
+			graphics.DrawImage(screenshot, new Rectangle(0, 0, selectionRect.Width,
 				selectionRect.Height), selectionRect, GraphicsUnit.Pixel);
 			// If either side is under 80 px, the image is enlarged to cover 100x100 before
 			// copying.
-			if (ResizableTextBox.Width < 80 || ResizableTextBox.Height < 80) {
-				isSet = ImageClones(ResizableTextBox, new Size(100, 100));
+			if (region.Width < 80 || region.Height < 80) {
+				copied = ScaleToCover(region, new Size(100, 100));
 			}
-			Clipboard.SetImage(isSet);
-			Buttons.Dispose();
+			Clipboard.SetImage(copied);
+			graphics.Dispose();
 			copyPending = false;
-			ResizableTextBox.Dispose();
+			region.Dispose();
 			System.Threading.Thread.Sleep(100);
 			DialogResult = DialogResult.OK;
 			Close();
@@ -179,7 +176,7 @@ InterpolationMode.HighQualityBicubic;
 		Close();
 	}
 
-	private void ScreenshotForm__Load(object sender, EventArgs e) {
+	private void ScreenshotForm_Load(object sender, EventArgs e) {
 		KeyPreview = true;
 		// WS_EX_COMPOSITED comes from CreateParams. It and the paint styles reduce flicker while
 		// redrawing.
@@ -199,10 +196,9 @@ InterpolationMode.HighQualityBicubic;
 		}
 	}
 
-	private void WindBind_WndProc(Message m) {
-		IntPtr zaddress = m.WParam;
-		string chars = zaddress.ToString();
-		if (chars == "2018") {
+	private void OnHotKey(Message m) {
+		string hotKeyId = m.WParam.ToString();
+		if (hotKeyId == "2018") {
 			Close();
 		}
 	}
@@ -211,7 +207,7 @@ InterpolationMode.HighQualityBicubic;
 		int wMsg = m.Msg;
 		// 0x0312 is WM_HOTKEY. Its WParam carries the hotkey id.
 		if (wMsg == 0x0312) {
-			WindBind_WndProc(m);
+			OnHotKey(m);
 		}
 		base.WndProc(ref m);
 	}
@@ -231,15 +227,15 @@ InterpolationMode.HighQualityBicubic;
 		SuspendLayout();
 		FormBorderStyle = FormBorderStyle.None;
 
-		Bitmap Data = new Bitmap(Screen.AllScreens[0].Bounds.Width,
+		Bitmap capture = new Bitmap(Screen.AllScreens[0].Bounds.Width,
 Screen.AllScreens[0].Bounds.Height);
-		Graphics g = Graphics.FromImage(Data);
+		Graphics g = Graphics.FromImage(capture);
 		//全屏大小
 		g.CopyFromScreen(new Point(0, 0), new Point(0, 0), new
  Size(Screen.AllScreens[0].Bounds.Width,
  Screen.AllScreens[0].Bounds.Height));
 		g.Dispose();
-		BackgroundImage = Data;
+		BackgroundImage = capture;
 	
 
 
@@ -247,8 +243,8 @@ Screen.AllScreens[0].Bounds.Height);
 		Cursor = Cursors.Cross;
 		BackColor = Color.FromArgb(255, 255, 255);
 
-		Size = Data.Size;
-		MoveWindow(Handle, 0, 0, Data.Width, Data.Height, true);
+		Size = capture.Size;
+		MoveWindow(Handle, 0, 0, capture.Width, capture.Height, true);
 		// Manual keeps this location when the window is created again, as the ShowInTaskbar change
 		// below does.
 		StartPosition = FormStartPosition.Manual;
@@ -260,7 +256,7 @@ Screen.AllScreens[0].Bounds.Height);
 		Text = "SpecKit™";
 		TopMost = true;
 		FormClosing += new FormClosingEventHandler(ScreenshotForm_FormClosing);
-		Load += new EventHandler(ScreenshotForm__Load);
+		Load += new EventHandler(ScreenshotForm_Load);
 		MouseDown += new MouseEventHandler(ScreenshotForm_MouseDown);
 		MouseMove += new MouseEventHandler(ScreenshotForm_MouseMove);
 		MouseUp += new MouseEventHandler(ScreenshotForm_MouseUp);

@@ -53,7 +53,7 @@ public class ScreenshotOverlayFormTests
 	[Fact]
 	public void SmallRegionIsEnlargedToCoverTheTarget()
 	{
-		Image image = (Image)Ui.Call(null, typeof(ScreenshotOverlayForm), "ImageClones", new Bitmap(40, 20), new Size(100, 100));
+		Image image = (Image)Ui.Call(null, typeof(ScreenshotOverlayForm), "ScaleToCover", new Bitmap(40, 20), new Size(100, 100));
 		Assert.Equal(new Size(200, 100), image.Size);
 	}
 
