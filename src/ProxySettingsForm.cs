@@ -20,8 +20,8 @@ sealed public class ProxySettingsForm : MetroForm {
     MetroLabel passwordLabel;
 
     public delegate void ConfirmHandler();
-    public static ProxySettingsForm.ConfirmHandler ConfirmCallback;
-    ProfileStore air = new ProfileStore(StringLookup.GetString(679700471), ProfileStore.StoreKind.CurrentUser);
+    public static ConfirmHandler ConfirmCallback;
+    ProfileStore store = new ProfileStore(StringLookup.GetString(679700471), ProfileStore.StoreKind.CurrentUser);
 
     public ProxySettingsForm() {
         InitializeComponent();
@@ -31,33 +31,33 @@ sealed public class ProxySettingsForm : MetroForm {
         // The non-short-circuit | evaluates both sides; an empty host stores fixed values for both
         // keys.
         if (hostTextBox.Text == string.Empty | hostTextBox.Text == null) {
-            air.SetValue(StringLookup.GetString(679700619), StringLookup.GetString(679700660), ProfileStore.StoreOption.String);
-            air.SetValue(StringLookup.GetString(679700651), StringLookup.GetString(679700694), ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700619), StringLookup.GetString(679700660), ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700651), StringLookup.GetString(679700694), ProfileStore.StoreOption.String);
         }
         else {
-            air.SetValue(StringLookup.GetString(679700619), StringLookup.GetString(679701819), ProfileStore.StoreOption.String);
-            air.SetValue(StringLookup.GetString(679700651), hostTextBox.Text, ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700619), StringLookup.GetString(679701819), ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700651), hostTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         if (portTextBox.Text == string.Empty | portTextBox.Text == null) {
-            air.SetValue(StringLookup.GetString(679700678), StringLookup.GetString(679700723), ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700678), StringLookup.GetString(679700723), ProfileStore.StoreOption.String);
         }
         else {
-            air.SetValue(StringLookup.GetString(679700678), portTextBox.Text, ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700678), portTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         if (userTextBox.Text == string.Empty | userTextBox.Text == null) {
-            air.SetValue(StringLookup.GetString(679700728), string.Empty, ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700728), string.Empty, ProfileStore.StoreOption.String);
         }
         else {
-            air.SetValue(StringLookup.GetString(679700728), userTextBox.Text, ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700728), userTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         if (passwordTextBox.Text == string.Empty | passwordTextBox.Text == null) {
-            air.SetValue(StringLookup.GetString(679700715), string.Empty, ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700715), string.Empty, ProfileStore.StoreOption.String);
         }
         else {
-            air.SetValue(StringLookup.GetString(679700715), passwordTextBox.Text, ProfileStore.StoreOption.String);
+            store.SetValue(StringLookup.GetString(679700715), passwordTextBox.Text, ProfileStore.StoreOption.String);
         }
 
         // Callback runs before Close, while the form is still open.
@@ -91,13 +91,11 @@ sealed public class ProxySettingsForm : MetroForm {
     bool TestProxy(string host, int port, string user, string password) {
         try {
             using (WebClient client = new WebClient()) {
-                IWebProxy proxy = new WebProxy(host, port);
-                client.Proxy = proxy;
+                client.Proxy = new WebProxy(host, port);
                 // Custom credentials are used only when both user and password are non-empty;
                 // otherwise the logged-on user's default credentials go to the proxy.
                 if (user != string.Empty && password != string.Empty) {
-                    ICredentials credentials = new NetworkCredential(user, password);
-                    client.Credentials = credentials;
+                    client.Credentials = new NetworkCredential(user, password);
                 }
                 else {
                     client.Credentials = CredentialCache.DefaultCredentials;
@@ -115,10 +113,10 @@ sealed public class ProxySettingsForm : MetroForm {
     }
 
     void ProxySettingsForm_Load(object sender, EventArgs e) {
-        string host = air.GetValue(StringLookup.GetString(679700651)).ToString();
-        string port = air.GetValue(StringLookup.GetString(679700678)).ToString();
-        string user = air.GetValue(StringLookup.GetString(679700728)).ToString();
-        string password = air.GetValue(StringLookup.GetString(679700715)).ToString();
+        string host = store.GetValue(StringLookup.GetString(679700651)).ToString();
+        string port = store.GetValue(StringLookup.GetString(679700678)).ToString();
+        string user = store.GetValue(StringLookup.GetString(679700728)).ToString();
+        string password = store.GetValue(StringLookup.GetString(679700715)).ToString();
         hostTextBox.Text = host;
         portTextBox.Text = port;
         userTextBox.Text = user;
