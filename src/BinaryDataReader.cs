@@ -300,8 +300,8 @@ internal sealed class BinaryDataReader : IDisposable {
 				if (this.stream.CanSeek)
 				{
 					// On a decode failure, a seekable stream is rewound to where this char began
-					// before the exception is rethrown. The value 1 is SeekOrigin.Current.
-					this.stream.Seek (position - this.stream.Position, 1);
+					// before the exception is rethrown.
+					this.stream.Seek (position - this.stream.Position, (int)SeekOrigin.Current);
 				}
 				throw;
 			}
@@ -435,7 +435,7 @@ internal sealed class BinaryDataReader : IDisposable {
 		// The bytes are combined in the order 2, 3, 0, 1 from low to high, not plain
 		// little-endian. For example, bytes 01 02 03 04 give 0x02010403. The MemoryStreamBuffer
 		// path uses its own ReadInt32.
-		return (int)this.scratch1[2] | (int)this.scratch1[3] << 8 | (int)this.scratch1[0] << 16 | (int)this.scratch1[1] << 24;
+		return this.scratch1[2] | this.scratch1[3] << 8 | this.scratch1[0] << 16 | this.scratch1[1] << 24;
 	}
 
 	public uint ReadUInt32()
@@ -457,7 +457,7 @@ internal sealed class BinaryDataReader : IDisposable {
 	{
 		this.DirectRead(8);
 		byte[] array = this.scratch1;
-		return (ulong)((uint)((int)array[7] << 16 | (int)array[6] | (int)array[0] << 8 | (int)array[5] << 24)) | (ulong)((ulong)((int)array[3] | (int)array[4] << 8 | (int)array[2] << 24 | (int)array[1] << 16) << 32);
+		return (uint)(array[7] << 16 | array[6] | array[0] << 8 | array[5] << 24) | (ulong)(uint)(array[3] | array[4] << 8 | array[2] << 24 | array[1] << 16) << 32;
 	}
 
 	public short ReadInt16()
@@ -465,14 +465,14 @@ internal sealed class BinaryDataReader : IDisposable {
 		this.DirectRead(2);
 		byte[] array = this.scratch1;
 		// These two bytes are plain little-endian.
-		return (short)((int)array[1] << 8 | (int)array[0]);
+		return (short)(array[1] << 8 | array[0]);
 	}
 
 	public ushort ReadUInt16()
 	{
 		this.DirectRead(2);
 		byte[] array = this.scratch1;
-		return (ushort)((int)array[0] | (int)array[1] << 8);
+		return (ushort)(array[0] | array[1] << 8);
 	}
 
 	private byte[] GetBigScratchArray ()
@@ -544,17 +544,17 @@ internal sealed class BinaryDataReader : IDisposable {
 
 	internal static decimal DecimalFromBytes(byte[] buffer)
 	{
-		int lo = (int)buffer[0] | (int)buffer[1] << 8 | (int)buffer[2] << 16 | (int)buffer[3] << 24;
-		int mid = (int)buffer[4] | (int)buffer[5] << 8 | (int)buffer[6] << 16 | (int)buffer[7] << 24;
-		int hi = (int)buffer[8] | (int)buffer[9] << 8 | (int)buffer[10] << 16 | (int)buffer[11] << 24;
-		int flags = (int)buffer[12] | (int)buffer[13] << 8 | (int)buffer[14] << 16 | (int)buffer[15] << 24;
+		int lo = buffer[0] | buffer[1] << 8 | buffer[2] << 16 | buffer[3] << 24;
+		int mid = buffer[4] | buffer[5] << 8 | buffer[6] << 16 | buffer[7] << 24;
+		int hi = buffer[8] | buffer[9] << 8 | buffer[10] << 16 | buffer[11] << 24;
+		int flags = buffer[12] | buffer[13] << 8 | buffer[14] << 16 | buffer[15] << 24;
 		return BinaryDataReader.ReadDecimal(lo, mid, hi, flags);
 	}
 
 	private static decimal ReadDecimal(int lo, int mid, int hi, int flagsPart)
 	{
 		// The sign is bit 31 of flags, and the scale is bits 16 to 23.
-		bool negative = (flagsPart & -2147483648) != 0;
+		bool negative = (flagsPart & int.MinValue) != 0;
 		byte scale = (byte)(flagsPart >> 16);
 		return new decimal(lo, mid, hi, negative, scale);
 	}

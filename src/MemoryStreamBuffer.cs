@@ -249,7 +249,7 @@ sealed internal class MemoryStreamBuffer : StreamBase, System.IDisposable {
 			}
 			// Position may be set past the end; reads then return 0 and a write zero-fills the
 			// gap.
-			if (value > 0x7fffffff) {
+			if (value > int.MaxValue) {
 				throw new System.ArgumentOutOfRangeException();
 			}
 			this.position = this.origin + (int)value;
@@ -307,7 +307,7 @@ sealed internal class MemoryStreamBuffer : StreamBase, System.IDisposable {
 		if (!isOpen) {
 			throw new System.Exception();
 		}
-		if (offset > 0x7fffffff) {
+		if (offset > int.MaxValue) {
 			throw new System.ArgumentOutOfRangeException();
 		}
 		switch (seekOrigin) {
@@ -351,7 +351,7 @@ sealed internal class MemoryStreamBuffer : StreamBase, System.IDisposable {
 		if (!writable) {
 			throw new System.Exception();
 		}
-		if (value > 0x7fffffff) {
+		if (value > int.MaxValue) {
 			throw new System.ArgumentOutOfRangeException();
 		}
 		// Keeps origin plus value within int range so newLength cannot overflow.
@@ -476,6 +476,6 @@ sealed internal class MemoryStreamBuffer : StreamBase, System.IDisposable {
 		}
 
 		// Byte order in the buffer is: bits 16-23, 24-31, 0-7, 8-15 for offsets 0 to 3.
-		return (int)(this.buffer[end - 2] | this.buffer[end - 4] << 16 | this.buffer[end - 3] << 24 | this.buffer[end - 1] << 8);
+		return this.buffer[end - 2] | this.buffer[end - 4] << 16 | this.buffer[end - 3] << 24 | this.buffer[end - 1] << 8;
 	}
 }
