@@ -55,28 +55,28 @@ internal sealed class FloatValue : PropertyValue
 				this.SetValue (((FloatValue)src).GetValue ());
 				break;
 			case 10:
-				this.SetValue ((float)((ByteVariant)src).ByteValue);
+				this.SetValue (((ByteVariant)src).ByteValue);
 				break;
 			case 13:
-				this.SetValue ((float)((Int16Variant)src).Int16Value);
+				this.SetValue (((Int16Variant)src).Int16Value);
 				break;
 			case 8:
 				this.SetValue ((float)((DecimalValue)src).GetValue ());
 				break;
 			case 7:
-				this.SetValue ((float)((Int64Variant)src).Int64Value);
+				this.SetValue (((Int64Variant)src).Int64Value);
 				break;
 			case 4:
-				this.SetValue ((float)((SByteVariant)src).SByteValue);
+				this.SetValue (((SByteVariant)src).SByteValue);
 				break;
 			case 20:
-				this.SetValue ((float)((UInt16Variant)src).UInt16Value);
+				this.SetValue (((UInt16Variant)src).UInt16Value);
 				break;
 			case 2:
-				this.SetValue ((float)((UIntValue)src).GetValue ());
+				this.SetValue (((UIntValue)src).GetValue ());
 				break;
 			case 11:
-				this.SetValue ((float)((UInt16Value)src).GetValue ());
+				this.SetValue (((UInt16Value)src).GetValue ());
 				break;
 			case 12:
 				this.SetValue ((float)((DoubleVariant)src).DoubleValue);

@@ -12,7 +12,7 @@ internal sealed class StringHasher
 			for (int i = 0; i < data.Length; i++) {
 				// Each char is XORed in, then multiplied by the FNV prime. The multiplication
 				// wraps modulo 2^32.
-				hash = (uint)((data [i] ^ hash) * 16777619u);
+				hash = (data [i] ^ hash) * 16777619u;
 			}
 		}
 		return hash;

@@ -11,16 +11,14 @@ internal static class TypeProbe
 
 	static TypeProbe ()
 	{
-		bool isTypeAvailable;
 		try
 		{
-			isTypeAvailable = (Type.GetType (StringLookup.GetString (679698638)) != null);
+			isTypeAvailable = Type.GetType (StringLookup.GetString (679698638)) != null;
 		}
 		catch
 		{
 			isTypeAvailable = false;
 		}
-		TypeProbe.isTypeAvailable = isTypeAvailable;
 	}
 
 	public static bool IsTypeAvailable ()

@@ -75,10 +75,10 @@ internal sealed class UIntValue : PropertyValue
 		switch (src.Kind) {
 		case 19:
 			// A Boolean becomes 1 or 0.
-			this.SetValue ((uint)Convert.ToByte (((BooleanValue)src).GetValue ()));
+			this.SetValue (Convert.ToByte (((BooleanValue)src).GetValue ()));
 			break;
 		case 10:
-			this.SetValue ((uint)((ByteVariant)src).ByteValue);
+			this.SetValue (((ByteVariant)src).ByteValue);
 			break;
 		case 13:
 			this.SetValue ((uint)((Int16Variant)src).Int16Value);
@@ -90,7 +90,7 @@ internal sealed class UIntValue : PropertyValue
 			this.SetValue ((uint)((SByteVariant)src).SByteValue);
 			break;
 		case 20:
-			this.SetValue ((uint)((UInt16Variant)src).UInt16Value);
+			this.SetValue (((UInt16Variant)src).UInt16Value);
 			break;
 		case 2:
 			this.SetValue (((UIntValue)src).GetValue ());
@@ -99,7 +99,7 @@ internal sealed class UIntValue : PropertyValue
 			this.SetValue ((uint)((Int64Variant)src).Int64Value);
 			break;
 		case 11:
-			this.SetValue ((uint)((UInt16Value)src).GetValue ());
+			this.SetValue (((UInt16Value)src).GetValue ());
 			break;
 		case 22:
 			this.SetValue (Convert.ToUInt32(((EnumVariant)src).EnumValue));
